@@ -1,0 +1,16 @@
+using Ixdavan.Zvm.Common.CallHome;
+using Ixdavan.Zvm.Common.LogCollection;
+
+namespace CallHomeServerAPI
+{
+    public interface ICallHomeNotifier
+    {
+        void NotifyVersionInfo(LogCollectionVersionInfo zippedVersionInfo);
+
+        void NotifyBilling(CallHomeBillingUpdate callHomeBillingUpdate);
+
+        NewVersionAvailableNotification CheckForUpdates(NewVersionAvailableQuery newVersionAvailableQuery);
+
+        void NotifyZcmCloudBilling(ZcmCallHomeBillingUpdate callHomeBillingUpdate);
+    }
+}

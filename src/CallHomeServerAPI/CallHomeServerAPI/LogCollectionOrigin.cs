@@ -1,0 +1,8 @@
+namespace CallHomeServerAPI
+{
+    public enum LogCollectionOrigin
+    {
+        DiagnosticTool,
+        RemoteLogCollectionTool
+    }
+}
