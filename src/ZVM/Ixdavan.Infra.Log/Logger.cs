@@ -3,7 +3,7 @@ using System;
 namespace Ixdavan.Infra.Log
 {
     /// <summary>
-    /// Writes one line a message to standard error.
+    /// Writes each message as one line to standard error.
     /// </summary>
     public class Logger
     {
