@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using CallHomeServerAPI.Abstractions;
 using Ixdavan.Infra;
 using Ixdavan.Infra.Extensions;
@@ -21,7 +20,7 @@ namespace CallHomeServerAPI.Clients
         {
             var url = GetUrl();
             s_logger.Info($"Send newVersionAvailableQuery={newVersionAvailableQuery} to {url}");
-            NewVersionAvailableNotification response = RestClientInfra.SimplePost<NewVersionAvailableQuery, NewVersionAvailableNotification>(url, newVersionAvailableQuery, (Dictionary<string, string>)null, false);
+            NewVersionAvailableNotification response = RestClientInfra.SimplePost<NewVersionAvailableQuery, NewVersionAvailableNotification>(url, newVersionAvailableQuery, null, false);
             s_logger.Info($"response={response}");
             return response;
         }
