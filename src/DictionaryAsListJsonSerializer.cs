@@ -12,9 +12,7 @@ namespace CallHomeServerAPI
         {
             string data = reader.Value as string;
             var keyValueList = JsonConvert.DeserializeObject<List<KeyValuePair<TKey, TValue>>>(data, RestClientInfra.CallHomeJsonSerializerSetting);
-            var retVal = keyValueList.ToDictionary((keyValuePair) => keyValuePair.Key, (keyValuePair) => keyValuePair.Value);
-
-            return retVal;
+            return keyValueList.ToDictionary((keyValuePair) => keyValuePair.Key, (keyValuePair) => keyValuePair.Value);
         }
 
         public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer)

@@ -21,8 +21,7 @@ namespace CallHomeServerAPI
             url = AddParams(url, optionalUrlParameters);
             var postData = JsonConvert.SerializeObject(request, CallHomeJsonSerializerSetting);
             var response = SimplePostRaw(url, postData, bCompressRequestBody);
-            var retVal = JsonConvert.DeserializeObject<TResponse>(response, CallHomeJsonSerializerSetting);
-            return retVal;
+            return JsonConvert.DeserializeObject<TResponse>(response, CallHomeJsonSerializerSetting);
         }
 
         public static string SimplePost<TRequest>(string url, TRequest request,
@@ -30,16 +29,14 @@ namespace CallHomeServerAPI
         {
             url = AddParams(url, optionalUrlParameters);
             var postData = JsonConvert.SerializeObject(request, CallHomeJsonSerializerSetting);
-            var response = SimplePostRaw(url, postData, bCompressRequestBody);
-            return response;
+            return SimplePostRaw(url, postData, bCompressRequestBody);
         }
 
         private static string SimplePostRaw(string url, string data, bool bCompressRequestBody)
         {
             var client = new System.Net.Http.HttpClient();
             System.Net.Http.HttpContent content = CreateHttpRequestContent(data, bCompressRequestBody);
-            var getTask = client.PostAsync(url, content);
-            var response = getTask.GetAwaiter().GetResult();
+            var response = client.PostAsync(url, content).GetAwaiter().GetResult();
             if (response.IsSuccessStatusCode == false)
             {
                 var exceptMessage = string.Format("POST failed to url {0} with status code {1}",
@@ -47,8 +44,7 @@ namespace CallHomeServerAPI
                 throw new Exception(exceptMessage);
             }
 
-            var retVal = response.Content.ReadAsStringAsync().GetAwaiter().GetResult();
-            return retVal;
+            return response.Content.ReadAsStringAsync().GetAwaiter().GetResult();
         }
 
         private static System.Net.Http.HttpContent CreateHttpRequestContent(string data, bool bCompressRequestBody)

@@ -16,8 +16,7 @@ namespace CallHomeServerAPI
         {
             s_logger.Info((NonFormattableString)"");
 
-            var value = reader.Value;
-            var valStr = value as string;
+            var valStr = reader.Value as string;
 
             var intList = JsonConvert.DeserializeObject<List<int>>(valStr);
             var major = intList[0];
@@ -30,8 +29,7 @@ namespace CallHomeServerAPI
                 return new Version(major, minor);
             }
 
-            var retVal = revision > 0 ? new Version(major, minor, build, revision) : new Version(major, minor, build);
-            return retVal;
+            return revision > 0 ? new Version(major, minor, build, revision) : new Version(major, minor, build);
         }
 
         public override bool CanRead => true;
