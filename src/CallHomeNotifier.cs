@@ -31,9 +31,9 @@ namespace CallHomeServerAPI
             return m_versionAvailableChecker.CheckForUpdates(newVersionAvailableQuery);
         }
 
-        public void NotifyZcmCloudBilling(ZcmCallHomeBillingUpdate callHomeBillingUpdate)
+        public void NotifyZcmCloudBilling(ZcmCallHomeBillingUpdate zcmCallHomeBillingUpdate)
         {
-            m_billingNotifier.NotifyZcmCloudBilling(callHomeBillingUpdate);
+            m_billingNotifier.NotifyZcmCloudBilling(zcmCallHomeBillingUpdate);
         }
 
         private readonly IVersionAvailableChecker m_versionAvailableChecker;

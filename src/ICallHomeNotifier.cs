@@ -5,12 +5,12 @@ namespace CallHomeServerAPI
 {
     public interface ICallHomeNotifier
     {
-        void NotifyVersionInfo(LogCollectionVersionInfo zippedVersionInfo);
+        void NotifyVersionInfo(LogCollectionVersionInfo versionInfo);
 
         void NotifyBilling(CallHomeBillingUpdate callHomeBillingUpdate);
 
         NewVersionAvailableNotification CheckForUpdates(NewVersionAvailableQuery newVersionAvailableQuery);
 
-        void NotifyZcmCloudBilling(ZcmCallHomeBillingUpdate callHomeBillingUpdate);
+        void NotifyZcmCloudBilling(ZcmCallHomeBillingUpdate zcmCallHomeBillingUpdate);
     }
 }

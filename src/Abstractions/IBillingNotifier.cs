@@ -10,6 +10,6 @@ namespace CallHomeServerAPI.Abstractions
         /// <param name="callHomeBillingUpdate">bundle data</param>
         void NotifyBilling(CallHomeBillingUpdate callHomeBillingUpdate);
 
-        void NotifyZcmCloudBilling(ZcmCallHomeBillingUpdate callHomeBillingUpdate);
+        void NotifyZcmCloudBilling(ZcmCallHomeBillingUpdate zcmCallHomeBillingUpdate);
     }
 }
