@@ -1,4 +1,4 @@
-// Calls each job of the library once on made-up data; the tweaks point the clients at the call-home server.
+// Calls each service of the library once on made-up data; the tweaks point the clients at the call-home server.
 using System;
 using System.Collections.Generic;
 
