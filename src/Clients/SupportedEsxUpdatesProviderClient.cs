@@ -27,7 +27,7 @@ namespace CallHomeServerAPI.Clients
             {
                 var url = GetUrl();
                 s_logger.Info($"Send ixdavanVersion={ixdavanVersion} to {url}");
-                // the httpresponsemessage flag is set to false.
+                // the compress request body flag is set to false.
                 SupportedEsxUpdates response =
                     RestClientInfra
                         .SimplePost<IxdavanVersion, SupportedEsxUpdates>(url, ixdavanVersion, null, false);
